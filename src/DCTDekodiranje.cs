@@ -53,10 +53,6 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
 
     void Start() //ob zagonu na niz se opravi funkcija
     {
-        // The working image is half the screen in each direction, and OnGUI stretches it back to
-        // full screen.
-        screenHeight = screenHeight / 2;
-        screenWidth = screenWidth / 2;
         // Every block count and buffer size below comes from this texture's width and height.
         slika = new Texture2D(screenWidth, screenHeight, TextureFormat.RGB24, false);        
 

@@ -485,8 +485,8 @@ public class DCTKodiranje : MonoBehaviour {
 	
 	/// <summary>
 	/// A non-zero value becomes 1, a sign bit, a 4-bit length, then its magnitude bits, so -5 is 1
-	/// 1 0011 101. A run of zeros becomes 0 plus a 6-bit count, and the run never crosses a
-	/// 64-value block boundary.
+	/// 1 0011 101. A run of zeros becomes 0 plus a 6-bit count; the run never crosses a 64-value
+	/// block boundary and stops at 63, so a 64th zero in a block is coded as the value 0.
 	/// </summary>
 	private void KodiranjeDo14(){
 		for(int i=0;i<cikCak.Count;i++){
@@ -495,14 +495,14 @@ public class DCTKodiranje : MonoBehaviour {
 				dec2bin(cikCak[i]);
 			}else{
 				numNicel=1;
-				while(i+1 != cikCak.Count && cikCak[i+1] == 0 && (1+i)%64!=0){
+				while(i+1 != cikCak.Count && cikCak[i+1] == 0 && (1+i)%64!=0 && numNicel<63){
 					numNicel+=1;
 					i+=1;
 				}
 				nicle2bin(numNicel);
 				// Run bits are left in kodirniNiz when the run does not end a block. The following
-				// value is always non-zero, and dec2bin appends it and then saves the run and the
-				// value together.
+				// value (non-zero, or the 64th zero of a block) is appended by dec2bin, which then
+				// saves the run and the value together.
 				if((i+1)%64!=0){
 					i+=1;
 					dec2bin(cikCak[i]);
@@ -529,8 +529,8 @@ public class DCTKodiranje : MonoBehaviour {
 			dec2bin.Add((Convert.ToBoolean(stevilo % 2)));
 			stevilo=stevilo >> 1;	
 		}while(stevilo > 0);
-		// The count is padded on the left to 6 bits. Counts above 63 produce more bits, which the
-		// 6-bit reader in dodajNicle would misread.
+		// The count is padded on the left to 6 bits; runs stop at 63, so it fits the 6-bit reader
+		// in dodajNicle.
 		while(dec2bin.Count < 6){
 			dec2bin.Add(false);
 		}
