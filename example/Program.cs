@@ -17,6 +17,7 @@ public static class Program {
 		Load(args.Length > 0 ? args[0] : "menuScene");
 		string line;
 		while (!Host.Quitting && (line = Console.ReadLine()) != null) Command(line);
+		if (Host.Quitting) Console.WriteLine("quit");
 	}
 
 	public static void Setup(int width, int height, string dataPath) {
@@ -69,7 +70,6 @@ public static class Program {
 
 	static void Report() {
 		if (Host.Scene != shown) Console.WriteLine("loaded " + (shown = Host.Scene));
-		if (Host.Quitting) Console.WriteLine("quit");
 	}
 
 	static void Show() {

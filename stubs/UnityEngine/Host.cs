@@ -16,7 +16,7 @@ namespace UnityEngine {
 		public static string Scene { get; private set; }
 		public static bool Quitting { get; set; }
 
-		internal static readonly List<Object> doomed = new List<Object>();
+		internal static readonly List<GameObject> doomed = new List<GameObject>();
 		internal static string level;
 		internal static Vector2? press;
 		static readonly List<(MonoBehaviour script, IEnumerator routine, bool atEnd)> waiting = new List<(MonoBehaviour, IEnumerator, bool)>();
@@ -66,7 +66,7 @@ namespace UnityEngine {
 				if (script.started && script.enabled) Call(script, "OnGUI");
 			ResumeWaiting(true);
 
-			foreach (Object o in doomed.ToList()) Remove(o as GameObject ?? ((Component)o).gameObject);
+			foreach (GameObject o in doomed) Remove(o);
 			doomed.Clear();
 			Input.touches = new Touch[0];
 			Input.mouseDown = false;

@@ -25,7 +25,7 @@ namespace UnityEngine {
 		}
 
 		// Takes effect at the end of the frame.
-		public static void Destroy(Object obj) { Host.doomed.Add(obj); }
+		public static void Destroy(Object obj) { Host.doomed.Add((GameObject)obj); }
 	}
 
 	public class GameObject : Object {
