@@ -60,7 +60,7 @@ public static class Program {
 				case "show": Show(); break;
 				case "shot": Shot(word[1]); break;
 				case "": break;
-				default: Console.WriteLine("commands: tap X Y, drag X Y DX DY, click X Y, wait N, show, shot FILE"); break;
+				default: throw new FormatException();
 			}
 		} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
 			Console.WriteLine("commands: tap X Y, drag X Y DX DY, click X Y, wait N, show, shot FILE");
