@@ -14,8 +14,8 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
     private string path;
     private byte[] buffer;
 
-    private int screenHeight = Screen.height;
-    private int screenWidth = Screen.width;
+    private int screenHeight;
+    private int screenWidth;
 
     private Texture2D textureDCT; //vključuje dekodirano sliko
 
@@ -53,12 +53,19 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
 
     void Start() //ob zagonu na niz se opravi funkcija
     {
-        // Every block count and buffer size below comes from this texture's width and height.
+        // Screen may not be read in field initializers, so the sizes are taken here.
+        screenHeight = Screen.height;
+        screenWidth = Screen.width;
+        // Branje gives this texture the width and height from the file's header, and every block
+        // count and buffer size comes from them.
         slika = new Texture2D(screenWidth, screenHeight, TextureFormat.RGB24, false);        
 
-        // Takes the last entry of the returned array. An empty folder leaves the array empty and
-        // this index throws.
+        // Takes the newest file: the array is sorted by the time each file was written. With no
+        // file there is nothing to decode and nothing is shown.
         string[] datoteke = Directory.GetFiles(Application.persistentDataPath + "/", "*.DCT.bin");
+        if (datoteke.Length == 0)
+            return;
+        Array.Sort(datoteke, (a, b) => File.GetLastWriteTimeUtc(a).CompareTo(File.GetLastWriteTimeUtc(b)));
         // Every later step reads from this path, so it must be set before preberiPixle runs.
         potDoDatoteke = datoteke[datoteke.Length - 1];
         faktorStiskanja = 0;
@@ -67,8 +74,10 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
 
     private void preberiPixle()
     {      
-        // Block counts round up, so a partial edge strip still gets a whole 8×8 block. For
-        // example, 300 pixels gives 37 full blocks plus 1, so 38.
+        // Branje reads the file first, so slika has the size in its header. Block counts round
+        // up, so a partial edge strip still gets a whole 8×8 block. For example, 300 pixels gives
+        // 37 full blocks plus 1, so 38.
+        Branje();
         numVrstica = slika.width / 8;
         numStolpec = slika.height / 8;
 
@@ -97,7 +106,6 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
         // before decoding, and the coefficients must be placed in blocks before the inverse
         // transform.
         IzracunCosinus();
-        Branje();
         DekodiranjeDo14();
         ReCikCak();
         AlgoritemIDCT();
@@ -298,8 +306,10 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
         }
         faktorStiskanja = Convert.ToInt32(bin[4]);
 
-        // The block counts used for decoding are taken from slika's size, rounded up to whole
-        // blocks.
+        // slika takes the width and height from the header, so a file saved at another screen
+        // size decodes on its own grid. The block counts are taken from slika's size, rounded up
+        // to whole blocks.
+        slika.Resize(numVrstica, numStolpec);
         numVrstica = slika.width / 8;
         numStolpec = slika.height / 8;
 
@@ -552,14 +562,15 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
             {
                 numNicel = 1;
                 // A zero run never crosses a 64-value block boundary, so each block's coding
-                // starts fresh.
-                while (i + 1 != cikCak.Count && cikCak[i + 1] == 0 && (i + 1) % 64 != 0)
+                // starts fresh, and it stops at 63, the most the 6-bit count holds; a 64th zero is
+                // then coded as the value 0.
+                while (i + 1 != cikCak.Count && cikCak[i + 1] == 0 && (i + 1) % 64 != 0 && numNicel < 63)
                 {
                     i++;
                     numNicel++;
                 }
                 nicle2bin(numNicel);
-                // If the run ends inside the block, the next nonzero value is coded straight away.
+                // If the run ends inside the block, the next value is coded straight away.
                 // At the block end the run alone is saved.
                 if ((i + 1) % 64 != 0)
                 {
@@ -722,9 +733,9 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
 
     private void IzrisNoveSlike() //izris dekodirane slike znotraj njenih dimenzij
     {
-        // The texture has screen size, and only pixels inside slika's dimensions are written.
-        // Padding from the rounded-up blocks is skipped.
-        textureDCT = new Texture2D(screenWidth, screenHeight);
+        // The texture has slika's size, which OnGUI stretches over the screen. Padding from the
+        // rounded-up blocks is skipped.
+        textureDCT = new Texture2D(slika.width, slika.height);
         for (int u = 0; u < numVrstica * 8; u++)
         {
             for (int v = 0; v < numStolpec * 8; v++)

@@ -4,8 +4,8 @@ using System;
 
 public class DCTKodiranje : MonoBehaviour {
 
-	private int screenHeight = Screen.height;
-	private int screenWidth = Screen.width;
+	private int screenHeight;
+	private int screenWidth;
 	private double[,] cos = new double[8,8];
 	private const double ulomek = 0.25;
 	private const int N = 7;
@@ -43,10 +43,18 @@ public class DCTKodiranje : MonoBehaviour {
 
 	// Use this for initialization
 	void  Start () {
+		// Screen may not be read in field initializers, so the sizes are taken here.
+		screenHeight = Screen.height;
+		screenWidth = Screen.width;
 		string[] filePaths=System.IO.Directory.GetFiles(Application.persistentDataPath+"/","*.DCT.bin");
-		// The new file's number is the count of existing *.DCT.bin files, so with three files
-		// present the screenshot is saved as screen_3.DCT.bin.
-		potDoDatoteke=Application.persistentDataPath+"/screen_"+filePaths.Length+".DCT.bin";
+		// The new file's number starts at the count of existing *.DCT.bin files and skips the
+		// numbers in use, so with three files present the screenshot is saved as screen_3.DCT.bin,
+		// and a gap left by a deleted file never overwrites a later one.
+		int stevilka=filePaths.Length;
+		while(System.IO.File.Exists(Application.persistentDataPath+"/screen_"+stevilka+".DCT.bin")){
+			stevilka++;
+		}
+		potDoDatoteke=Application.persistentDataPath+"/screen_"+stevilka+".DCT.bin";
 		StartCoroutine(Screenshoot());
 	}
 	IEnumerator Screenshoot(){
@@ -103,6 +111,7 @@ public class DCTKodiranje : MonoBehaviour {
 		CikCak();
 		KodiranjeDo14();
 		Shranjevanje();
+		AlgoritemIDCT();
 		IzrisNoveSlike();
 	}
 	private void ReCikCak(){//Inverzno za cikcakanje

@@ -17,9 +17,10 @@ public class ExitMenuScript : MonoBehaviour {
 	//mobile
 		 if (Input.touchCount > 0) {
 						// Touch is checked first, and the mouse branch runs only when no finger is
-						// down, so on a device one tap is not handled twice.
+						// down, so on a device one tap is not handled twice. Like the mouse, a
+						// touch acts only on the frame it begins.
 						ray = Camera.main.ScreenPointToRay (Input.GetTouch (0).position);
-			if(Physics.Raycast(ray, out hit)) {
+			if(Input.GetTouch (0).phase == TouchPhase.Began && Physics.Raycast(ray, out hit)) {
 								// The buttons are matched by GameObject name, so renaming DaButton
 								// or NeButton in the scene breaks this check.
 								if(hit.transform.name == "DaButton") {

@@ -27,8 +27,8 @@ public class Galerija : MonoBehaviour
     const double ulomek = 0.25;
 
     const int N = 7, OVERFLOW = 2033;
-    int screenHeight = Screen.height;
-    int screenWidth = Screen.width;
+    int screenHeight;
+    int screenWidth;
 
     public Texture2D slika;
     public Texture2D kompresija;
@@ -69,6 +69,9 @@ public class Galerija : MonoBehaviour
 
     void Start()
     {    
+        // Screen may not be read in field initializers, so the sizes are taken here.
+        screenHeight = Screen.height;
+        screenWidth = Screen.width;
         slika = new Texture2D(screenWidth, screenHeight, TextureFormat.RGB24, false);
         
         filePaths = Directory.GetFiles(Application.persistentDataPath + "/", "*.DCT.bin");
@@ -97,9 +100,10 @@ public class Galerija : MonoBehaviour
             cikCak = new List<int>();
             datoteka = new List<bool>();
             kodirniNiz = new List<bool>();
-            // Block counts round up. For example, a width of 1080 gives 135 blocks and a width of
-            // 1081 gives 136. The last partial block is padded, and the padding is dropped when
-            // drawing.
+            // Branje reads the file first, so slika has the size in its header. Block counts round
+            // up. For example, a width of 1080 gives 135 blocks and a width of 1081 gives 136. The
+            // last partial block is padded, and the padding is dropped when drawing.
+            Branje();
             numVrstica = slika.width / 8;
             numStolpec = slika.height / 8;
             if (slika.width % 8 != 0)
@@ -131,11 +135,9 @@ public class Galerija : MonoBehaviour
             IzracunCosinus();
 
 
-            // The steps must run in this order. Branje fills datoteka, decoding turns it into
+            // The steps must run in this order. Branje has filled datoteka, decoding turns it into
             // cikCak, ReCikCak places the coefficients into 8x8 blocks, and the IDCT turns those
             // blocks back into pixel values.
-            Branje();
-
             DekodiranjeDo14();
             ReCikCak();
             AlgoritemIDCT();
@@ -346,8 +348,9 @@ public class Galerija : MonoBehaviour
             numStolpec += Convert.ToInt32(rawBytes[i]) << ((3 - i) * 8);
         }
         faktorStiskanja = Convert.ToInt32(rawBytes[4]);
-        // The header values read above are replaced here. The block grid always comes from slika's
-        // size.
+        // slika takes the width and height read above, so a file saved at another screen size or
+        // orientation decodes on its own grid. The block grid comes from slika's size.
+        slika.Resize(numVrstica, numStolpec);
         numVrstica = slika.width / 8;
         numStolpec = slika.height / 8;
         if (slika.width % 8 != 0)
@@ -623,7 +626,7 @@ public class Galerija : MonoBehaviour
     }
     /// <summary>
     /// Encodes cikCak into datoteka. A zero run never crosses a 64-value block boundary, so every
-    /// block starts with a fresh token.
+    /// block starts with a fresh token, and it stops at 63, so a 64th zero is coded as the value 0.
     /// </summary>
     void KodiranjeDo14()
     {
@@ -634,7 +637,7 @@ public class Galerija : MonoBehaviour
             if (cikCak[i] == 0)
             {//izracunaj koliko nicel
                 numNicel = 1;
-                while (((i + 1) < cikCak.Count) && cikCak[i + 1] == 0 && (i + 1) % 64 != 0)
+                while (((i + 1) < cikCak.Count) && cikCak[i + 1] == 0 && (i + 1) % 64 != 0 && numNicel < 63)
                 {
                     numNicel++;
                     i++;
@@ -642,7 +645,7 @@ public class Galerija : MonoBehaviour
 
                 nicle2bin(numNicel);
 
-                // If the run stopped before the block ended, the next nonzero value is written
+                // If the run stopped before the block ended, the next value is written
                 // straight after it. If the run reached the block end, the run alone is written
                 // out.
                 if ((i + 1) % 64 != 0)
@@ -910,12 +913,16 @@ public class Galerija : MonoBehaviour
         return suma > 0xFF ? 0xFF : suma < 0x00 ? 0x00 : (int)suma;
     }
     /// <summary>
-    /// Pixels in the padding blocks beyond slika's size are skipped. The texture is screen-sized,
-    /// so only slika's area is filled in.
+    /// Pixels in the padding blocks beyond slika's size are skipped. The texture has slika's size,
+    /// and OnGUI stretches it over the screen. The previous picture's texture is destroyed.
     /// </summary>
     void IzrisNoveSlike()
     {
-        textureDCT = new Texture2D(screenWidth, screenHeight);
+        if (textureDCT != null)
+        {
+            Destroy(textureDCT);
+        }
+        textureDCT = new Texture2D(slika.width, slika.height);
         for (int x = 0; x < numVrstica * 8; x++)
         {
             for (int y = 0; y < numStolpec * 8; y++)

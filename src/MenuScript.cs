@@ -11,13 +11,13 @@ public class MenuScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Touch is checked first, so while any finger is down the mouse branch is skipped. This
-        // branch acts on every frame the finger stays down, not only on the first frame.
+        // Touch is checked first, so while any finger is down the mouse branch is skipped. Like
+        // the mouse, this branch acts only on the frame the touch begins.
         if (Input.touchCount > 0)
         {//igrica za mobil
             ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
             
-            if (Physics.Raycast(ray, out hit))
+            if (Input.GetTouch(0).phase == TouchPhase.Began && Physics.Raycast(ray, out hit))
             {
                 // Buttons are matched by GameObject name. Each button needs a collider and exactly
                 // this name, or the ray finds nothing to act on.

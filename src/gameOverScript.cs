@@ -11,12 +11,12 @@ public class gameOverScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Touch is checked before the mouse and acts on every frame a finger is down. The mouse
-        // acts only on the frame the button is pressed.
+        // Touch is checked before the mouse. Both act only on the frame the touch begins or the
+        // button is pressed.
         if (Input.touchCount > 0)
         {//igrica za mobil
             ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-            if (Physics.Raycast(ray, out hit))
+            if (Input.GetTouch(0).phase == TouchPhase.Began && Physics.Raycast(ray, out hit))
             {
                 
                 // The button is matched by GameObject name, so it needs a collider with exactly

@@ -81,6 +81,23 @@ public class ScreenshotTests {
 	}
 
 	[Fact]
+	public void APictureSavedAtAnotherScreenSizeIsShownWhole() {
+		// On 400 x 240 the screenshot icon is at (335, 210) and Shrani at (200, 165).
+		string data = Play.Start("scene1", 400, 240);
+		Play.Type("wait 1", "tap 335 210", "wait 3");
+		Texture2D captured = Play.Script<DCTKodiranje>().slika;
+		Play.Type("tap 200 165", "wait 1");
+		TextureScale.Point(captured, 800, 480);
+		Program.Setup(800, 480, data);
+		Program.Load("Galerija");
+		Play.Type("wait 1");
+		Assert.InRange(Play.Difference(Play.Screen(), captured, 50, 450), 0, 1);
+		Program.Load("DCTDekodiranje");
+		Play.Type("wait 1");
+		Assert.InRange(Play.Difference(Play.Screen(), captured, 0, 480), 0, 1);
+	}
+
+	[Fact]
 	public void TheDecoderSceneShowsTheLastScreenshot() {
 		Play.Start("scene1");
 		Texture2D captured = Capture("wait 1");

@@ -24,8 +24,11 @@ namespace UnityEngine {
 			return clone;
 		}
 
-		// Takes effect at the end of the frame.
-		public static void Destroy(Object obj) { Host.doomed.Add((GameObject)obj); }
+		// A scene object leaves at the end of the frame; anything else, such as a texture, at once.
+		public static void Destroy(Object obj) {
+			if (obj is GameObject o) Host.doomed.Add(o);
+			else obj.destroyed = true;
+		}
 	}
 
 	public class GameObject : Object {
