@@ -57,7 +57,7 @@ public class GlavnaSkripta : MonoBehaviour {
 	private float x_dolzina = 0;
 	private float y_dolzina = 0;
 	public GameObject mob;
-	private GameObject monster = null;
+	private GameObject ovira = null;
 	public GameObject kockaaaa;
 	public GameObject monsterOgnjeni;
 	public GameObject MonsterKamniti;
@@ -96,7 +96,7 @@ public class GlavnaSkripta : MonoBehaviour {
 	private int[,] razdalje = new int[size_sirine,size_visine];
 	private oce[,] ocetje = new oce[size_sirine,size_visine];
 	private int[,] teren = new int[size_sirine,size_visine];
-	private int domett = 1; //domet stolpov
+	private int domet = 1; //domet stolpov
 
 	public int zivljenja = 100;
 	public int skupne_tocke = 1000;
@@ -187,8 +187,8 @@ public class GlavnaSkripta : MonoBehaviour {
 		} 
 		// The border loop above also closes the entry and exit cells, so they are reopened here,
 		// after it. Moving these lines before the loop would seal the map.
-		teren [0, 7] = 0;
-		teren [19, 8] = 0;
+		teren [0, vstopY] = 0;
+		teren [size_sirine - 1, izhodY] = 0;
 
 		teren [5, 3] = -3;
 		teren [13, 3] = -3;
@@ -401,7 +401,7 @@ public class GlavnaSkripta : MonoBehaviour {
 	public void narisi_mapo()
 	{
 		izbrani= new Vector3 (0, 0, 0);
-		spawnSpot = new Vector3 (izbrani.x-9.5f,izbrani.y ,izbrani.z-5.5f);
+		spawnSpot = new Vector3 (izbrani.x-sirina_na_pol,izbrani.y ,izbrani.z-visina_na_pol);
 		for(int j = 0; j<size_sirine;j++)
 		{
 			for(int k = 0; k<size_visine;k++)
@@ -409,14 +409,14 @@ public class GlavnaSkripta : MonoBehaviour {
 				if(teren[j,k] == -3)
 				{
 					// narisi dve kamnite ploskvi
-					monster = (GameObject)Instantiate(kamen,new Vector3(j-9.5f,0,k-5.5f),Quaternion.identity);
-					monster.transform.RotateAround(new Vector3(0,1,0),UnityEngine.Random.value*360);
-					monster = (GameObject)Instantiate(kamen,new Vector3(j-9.5f,0,k-5.5f),Quaternion.identity);
-					monster.transform.RotateAround(new Vector3(0,1,0),UnityEngine.Random.value*360);
+					ovira = (GameObject)Instantiate(kamen,new Vector3(j-sirina_na_pol,0,k-visina_na_pol),Quaternion.identity);
+					ovira.transform.RotateAround(new Vector3(0,1,0),UnityEngine.Random.value*360);
+					ovira = (GameObject)Instantiate(kamen,new Vector3(j-sirina_na_pol,0,k-visina_na_pol),Quaternion.identity);
+					ovira.transform.RotateAround(new Vector3(0,1,0),UnityEngine.Random.value*360);
 				}
 				else if(teren[j,k] != 0)	//izriši vodne kocke
 				{
-					monster = (GameObject)Instantiate(kockaaaa,new Vector3(j-9.5f,1,k-5.5f),Quaternion.identity);
+					ovira = (GameObject)Instantiate(kockaaaa,new Vector3(j-sirina_na_pol,1,k-visina_na_pol),Quaternion.identity);
 				}
 			}
 		}
@@ -427,10 +427,10 @@ public class GlavnaSkripta : MonoBehaviour {
 		teren [x, y] = -1;
 
 		int dodatni_domet = 10;
-		int zacY = y - domett;
-		int koncY = y + domett;
-		int zacX = x - domett;
-		int koncX = x + domett;
+		int zacY = y - domet;
+		int koncY = y + domet;
+		int zacX = x - domet;
+		int koncX = x + domet;
 		while (zacY < 0) {
 			zacY += 1;
 		}
@@ -492,21 +492,21 @@ public class GlavnaSkripta : MonoBehaviour {
 		val += 1;
 		
 		for (int i = 0; i < size_sirine; i++) {
-			izbrani = new Vector3(0, 1, (float)vstopY);
+			izbrani = new Vector3(0, 1, vstopY);
 			spawnSpot = new Vector3(izbrani.x - sirina_na_pol, 0, izbrani.z - visina_na_pol);
 			skupna_funkcija_za_pot (0, vstopY);
 			if (i % 3 == 0) {
-				GameObject monster11 =(GameObject)Instantiate(MonsterKamniti,spawnSpot,Quaternion.identity);
-				MonsterGOScript monsterScript = monster11.GetComponent<MonsterGOScript>(); 
+				GameObject noviMonster =(GameObject)Instantiate(MonsterKamniti,spawnSpot,Quaternion.identity);
+				MonsterGOScript monsterScript = noviMonster.GetComponent<MonsterGOScript>(); 
 				monsterScript.naj_pot = idealneTocke;
 			}
 			else if (i % 3 == 1) {
-				GameObject monster22 =(GameObject)Instantiate(monsterOgnjeni,spawnSpot,Quaternion.identity);
-				MonsterGOScript monsterScript = monster22.GetComponent<MonsterGOScript>(); 
+				GameObject noviMonster =(GameObject)Instantiate(monsterOgnjeni,spawnSpot,Quaternion.identity);
+				MonsterGOScript monsterScript = noviMonster.GetComponent<MonsterGOScript>(); 
 				monsterScript.naj_pot = idealneTocke;
 			} else {
-				GameObject monster33 =(GameObject)Instantiate(MonsterVodni,spawnSpot,Quaternion.identity);
-				MonsterGOScript monsterScript = monster33.GetComponent<MonsterGOScript>(); 
+				GameObject noviMonster =(GameObject)Instantiate(MonsterVodni,spawnSpot,Quaternion.identity);
+				MonsterGOScript monsterScript = noviMonster.GetComponent<MonsterGOScript>(); 
 				monsterScript.naj_pot = idealneTocke;
 			}
 
@@ -532,7 +532,7 @@ public class GlavnaSkripta : MonoBehaviour {
 
 
 		if (postavljanje_stolpa) {
-			zacasniStolp.transform.position = new Vector3 (point1 - 9.5f, 0, -(point2 - 5.5f));
+			zacasniStolp.transform.position = new Vector3 (point1 - sirina_na_pol, 0, -(point2 - visina_na_pol));
 
 		}
 
@@ -547,11 +547,11 @@ public class GlavnaSkripta : MonoBehaviour {
 		Rect confirm = new Rect (x_dolzina * 0.01f, x_dolzina * 0.97f - x_dolzina * 0.1f - x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
 		Rect cancel = new Rect (x_dolzina * 0.01f, x_dolzina * 0.85f - x_dolzina * 0.1f - x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
 		Rect camera = new Rect (x_dolzina * 0.01f, x_dolzina * 0.73f - x_dolzina * 0.1f - x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect points_icon = new Rect (y_dolzina * 0.8f, x_dolzina - x_dolzina * 0.08f - x_dolzina * 0.08f, x_dolzina * 0.08f, x_dolzina * 0.08f);
+		Rect screenshot_izpis = new Rect (y_dolzina * 0.8f, x_dolzina - x_dolzina * 0.08f - x_dolzina * 0.08f, x_dolzina * 0.08f, x_dolzina * 0.08f);
 		Rect val_icon = new Rect (y_dolzina * 0.8f, x_dolzina - x_dolzina * 0.21f - x_dolzina * 0.08f, x_dolzina * 0.08f, x_dolzina * 0.08f);
 
 
-		if (points_icon.Contains (new Vector2 (touchPos.x, touchPos.y))) {
+		if (screenshot_izpis.Contains (new Vector2 (touchPos.x, touchPos.y))) {
 			if (dct == null) {
 				dct = (GameObject)Instantiate(DCTkodiraj, new Vector3(0,0,0), Quaternion.identity);
 			}
@@ -601,7 +601,7 @@ public class GlavnaSkripta : MonoBehaviour {
 			oce naj = new oce();
 			naj.x = point1;
 			// This flips the row: 11 - point2.
-			naj.y = (int) -(point2 - 5.5f - 5.5f);
+			naj.y = (int) -(point2 - visina_na_pol - visina_na_pol);
 			if (!naj_pot.Contains(naj)) {
 			if (teren [naj.x,naj.y] >= 0) {
 				if(zacasniStolp != null && postavljanje_stolpa == true)
@@ -611,8 +611,8 @@ public class GlavnaSkripta : MonoBehaviour {
 					stolpi.Add (zacasniStolp);
 					// The grid cell is recovered from the world position by undoing the -9.5 /
 					// -5.5 offset.
-					int zacX = (int)(zacasniStolp.transform.position.x + 9.5f);
-					int zacY = (int)(zacasniStolp.transform.position.z + 5.5f);
+					int zacX = (int)(zacasniStolp.transform.position.x + sirina_na_pol);
+					int zacY = (int)(zacasniStolp.transform.position.z + visina_na_pol);
 						nastavi_okolico_stolpa (zacX, zacY);
 					zacasniStolp = null;
 					skupne_tocke -= tocke_za_stolp;
@@ -677,7 +677,7 @@ public class GlavnaSkripta : MonoBehaviour {
 		Rect confirm = new Rect (x_dolzina * 0.01f, x_dolzina * 0.03f + x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
 		Rect cancel = new Rect (x_dolzina * 0.01f, x_dolzina * 0.15f + x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
 		Rect camera = new Rect (x_dolzina * 0.01f, x_dolzina * 0.27f + x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect tekst_za_pike = new Rect (y_dolzina * 0.82f, x_dolzina * 0.08f, x_dolzina * 0.08f, x_dolzina * 0.08f);
+		Rect screenshot_izpis = new Rect (y_dolzina * 0.82f, x_dolzina * 0.08f, x_dolzina * 0.08f, x_dolzina * 0.08f);
 		Rect tekst_za_vale = new Rect (y_dolzina * 0.82f, x_dolzina * 0.18f, x_dolzina * 0.08f, x_dolzina * 0.08f);
 
 		Rect val_label = new Rect (x_dolzina * 0.8f * 0.8f - x_dolzina * 0.1f, x_dolzina * 0.01f, x_dolzina * 0.1f * 0.7f, x_dolzina * 0.08f * 0.7f);
@@ -701,7 +701,7 @@ public class GlavnaSkripta : MonoBehaviour {
 		
 		}
 
-		GUI.DrawTexture (tekst_za_pike, screenshot_icon);
+		GUI.DrawTexture (screenshot_izpis, screenshot_icon);
 		GUI.DrawTexture (galerija_izpis, galerija_icon);
 
 
