@@ -54,8 +54,8 @@ public class GlavnaSkripta : MonoBehaviour {
 	private float y_dolzina_procent = 0;
 	private float x_dolzina_procent = 0;
 	private Vector2 touchPos;
-	private float x_dolzina = 0;
-	private float y_dolzina = 0;
+	private float visina_zaslona = 0;
+	private float sirina_zaslona = 0;
 	public GameObject mob;
 	private GameObject ovira = null;
 	public GameObject kockaaaa;
@@ -466,8 +466,8 @@ public class GlavnaSkripta : MonoBehaviour {
 		stoneTowerVolume = 0f;
 		fireTowerVolume = 0f;
 
-		x_dolzina = Screen.height;
-		y_dolzina = Screen.width;
+		visina_zaslona = Screen.height;
+		sirina_zaslona = Screen.width;
 		val = 0;
 		posasti_na_val = 3;
 
@@ -537,18 +537,17 @@ public class GlavnaSkripta : MonoBehaviour {
 		}
 
 		// These touch areas mirror the OnGUI rectangles vertically, because touch positions count
-		// from the bottom of the screen and GUI positions from the top. x_dolzina holds
-		// Screen.height and y_dolzina holds Screen.width.
-		Rect buildingModeButton = new Rect (x_dolzina * 0.01f, x_dolzina * 0.15f - x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect galerija_izpis = new Rect (y_dolzina * 0.81f, x_dolzina * 0.15f - x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f); 
-		Rect fireBuilding = new Rect (x_dolzina * 0.01f, x_dolzina * 0.27f - x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect stoneBuilding = new Rect (x_dolzina * 0.01f, x_dolzina * 0.39f - x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect iceBuilding = new Rect (x_dolzina * 0.01f, x_dolzina * 0.51f - x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect confirm = new Rect (x_dolzina * 0.01f, x_dolzina * 0.97f - x_dolzina * 0.1f - x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect cancel = new Rect (x_dolzina * 0.01f, x_dolzina * 0.85f - x_dolzina * 0.1f - x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect camera = new Rect (x_dolzina * 0.01f, x_dolzina * 0.73f - x_dolzina * 0.1f - x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect screenshot_izpis = new Rect (y_dolzina * 0.8f, x_dolzina - x_dolzina * 0.08f - x_dolzina * 0.08f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect val_icon = new Rect (y_dolzina * 0.8f, x_dolzina - x_dolzina * 0.21f - x_dolzina * 0.08f, x_dolzina * 0.08f, x_dolzina * 0.08f);
+		// from the bottom of the screen and GUI positions from the top.
+		Rect buildingModeButton = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.15f - visina_zaslona * 0.1f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect galerija_izpis = new Rect (sirina_zaslona * 0.81f, visina_zaslona * 0.15f - visina_zaslona * 0.1f, visina_zaslona * 0.08f, visina_zaslona * 0.08f); 
+		Rect fireBuilding = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.27f - visina_zaslona * 0.1f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect stoneBuilding = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.39f - visina_zaslona * 0.1f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect iceBuilding = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.51f - visina_zaslona * 0.1f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect confirm = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.97f - visina_zaslona * 0.1f - visina_zaslona * 0.1f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect cancel = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.85f - visina_zaslona * 0.1f - visina_zaslona * 0.1f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect camera = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.73f - visina_zaslona * 0.1f - visina_zaslona * 0.1f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect screenshot_izpis = new Rect (sirina_zaslona * 0.8f, visina_zaslona - visina_zaslona * 0.08f - visina_zaslona * 0.08f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect val_icon = new Rect (sirina_zaslona * 0.8f, visina_zaslona - visina_zaslona * 0.21f - visina_zaslona * 0.08f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
 
 
 		if (screenshot_izpis.Contains (new Vector2 (touchPos.x, touchPos.y))) {
@@ -669,23 +668,23 @@ public class GlavnaSkripta : MonoBehaviour {
 	void OnGUI () {
 
 		//lokacija vseh gumbov na zaslonu
-		Rect buildingMode = new Rect (x_dolzina * 0.01f, x_dolzina * 0.85f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect galerija_izpis = new Rect (y_dolzina * 0.81f, x_dolzina * 0.85f, x_dolzina * 0.08f, x_dolzina * 0.08f); 
-		Rect fireBuilding = new Rect (x_dolzina * 0.01f, x_dolzina * 0.73f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect stoneBuilding = new Rect (x_dolzina * 0.01f, x_dolzina * 0.61f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect iceBuilding = new Rect (x_dolzina * 0.01f, x_dolzina * 0.49f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect confirm = new Rect (x_dolzina * 0.01f, x_dolzina * 0.03f + x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect cancel = new Rect (x_dolzina * 0.01f, x_dolzina * 0.15f + x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect camera = new Rect (x_dolzina * 0.01f, x_dolzina * 0.27f + x_dolzina * 0.1f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect screenshot_izpis = new Rect (y_dolzina * 0.82f, x_dolzina * 0.08f, x_dolzina * 0.08f, x_dolzina * 0.08f);
-		Rect tekst_za_vale = new Rect (y_dolzina * 0.82f, x_dolzina * 0.18f, x_dolzina * 0.08f, x_dolzina * 0.08f);
+		Rect buildingMode = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.85f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect galerija_izpis = new Rect (sirina_zaslona * 0.81f, visina_zaslona * 0.85f, visina_zaslona * 0.08f, visina_zaslona * 0.08f); 
+		Rect fireBuilding = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.73f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect stoneBuilding = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.61f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect iceBuilding = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.49f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect confirm = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.03f + visina_zaslona * 0.1f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect cancel = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.15f + visina_zaslona * 0.1f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect camera = new Rect (visina_zaslona * 0.01f, visina_zaslona * 0.27f + visina_zaslona * 0.1f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect screenshot_izpis = new Rect (sirina_zaslona * 0.82f, visina_zaslona * 0.08f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
+		Rect tekst_za_vale = new Rect (sirina_zaslona * 0.82f, visina_zaslona * 0.18f, visina_zaslona * 0.08f, visina_zaslona * 0.08f);
 
-		Rect val_label = new Rect (x_dolzina * 0.8f * 0.8f - x_dolzina * 0.1f, x_dolzina * 0.01f, x_dolzina * 0.1f * 0.7f, x_dolzina * 0.08f * 0.7f);
-		Rect life_label = new Rect(x_dolzina * 0.6f * 0.8f - x_dolzina * 0.1f, x_dolzina * 0.01f, x_dolzina * 0.12f * 0.7f, x_dolzina * 0.08f * 0.7f);
-		Rect gemite_label = new Rect (x_dolzina * 0.37f * 0.8f - x_dolzina * 0.1f, x_dolzina * 0.01f, x_dolzina * 0.13f * 0.7f, x_dolzina * 0.08f * 0.7f);
-		Rect val_prikaz = new Rect (x_dolzina * 0.72f * 0.8f - x_dolzina * 0.1f, x_dolzina * 0.01f, x_dolzina * 0.08f * 0.7f, x_dolzina * 0.08f * 0.7f);
-		Rect life_icon = new Rect (x_dolzina * 0.51f * 0.8f - x_dolzina * 0.1f, x_dolzina * 0.01f, x_dolzina * 0.08f * 0.7f, x_dolzina * 0.08f * 0.7f);
-		Rect points_icon = new Rect (x_dolzina * 0.29f * 0.8f - x_dolzina * 0.1f, x_dolzina * 0.01f, x_dolzina * 0.08f * 0.7f, x_dolzina * 0.08f * 0.7f);
+		Rect val_label = new Rect (visina_zaslona * 0.8f * 0.8f - visina_zaslona * 0.1f, visina_zaslona * 0.01f, visina_zaslona * 0.1f * 0.7f, visina_zaslona * 0.08f * 0.7f);
+		Rect life_label = new Rect(visina_zaslona * 0.6f * 0.8f - visina_zaslona * 0.1f, visina_zaslona * 0.01f, visina_zaslona * 0.12f * 0.7f, visina_zaslona * 0.08f * 0.7f);
+		Rect gemite_label = new Rect (visina_zaslona * 0.37f * 0.8f - visina_zaslona * 0.1f, visina_zaslona * 0.01f, visina_zaslona * 0.13f * 0.7f, visina_zaslona * 0.08f * 0.7f);
+		Rect val_prikaz = new Rect (visina_zaslona * 0.72f * 0.8f - visina_zaslona * 0.1f, visina_zaslona * 0.01f, visina_zaslona * 0.08f * 0.7f, visina_zaslona * 0.08f * 0.7f);
+		Rect life_icon = new Rect (visina_zaslona * 0.51f * 0.8f - visina_zaslona * 0.1f, visina_zaslona * 0.01f, visina_zaslona * 0.08f * 0.7f, visina_zaslona * 0.08f * 0.7f);
+		Rect points_icon = new Rect (visina_zaslona * 0.29f * 0.8f - visina_zaslona * 0.1f, visina_zaslona * 0.01f, visina_zaslona * 0.08f * 0.7f, visina_zaslona * 0.08f * 0.7f);
 
 		// The build buttons are drawn only in building mode. Otherwise only the button that enters
 		// building mode is drawn.
@@ -717,11 +716,11 @@ public class GlavnaSkripta : MonoBehaviour {
 		GUI.color = Color.black;
 
 		//backwoundmusic
-		backgroundVolume = GUI.HorizontalSlider (new Rect (25, 5, x_dolzina * 0.08f, y_dolzina * 0.05f), backgroundVolume, 0.0f, 1.0f);
+		backgroundVolume = GUI.HorizontalSlider (new Rect (25, 5, visina_zaslona * 0.08f, sirina_zaslona * 0.05f), backgroundVolume, 0.0f, 1.0f);
 		audio.volume = backgroundVolume;
 		
 		// fireTower
-		fireTowerVolume = GUI.HorizontalSlider (new Rect (25, 35, x_dolzina * 0.08f, y_dolzina * 0.05f), fireTowerVolume, 0.0f, 1.0f);
+		fireTowerVolume = GUI.HorizontalSlider (new Rect (25, 35, visina_zaslona * 0.08f, sirina_zaslona * 0.05f), fireTowerVolume, 0.0f, 1.0f);
 		// The towers are looked up by tag on every OnGUI call, so towers placed later also pick up
 		// the slider value.
 		GameObject[] ft = GameObject.FindGameObjectsWithTag("TagFireTower");
