@@ -38,20 +38,19 @@ public class MonsterGOScript : MonoBehaviour
 			GameObject[] skripta = GameObject.FindGameObjectsWithTag("TagGlavnaSkripta");
 			GlavnaSkripta script = skripta[0].GetComponent<GlavnaSkripta>();
             
-            GameObject expl;
             if(tip==1)
             {
-                expl = (GameObject)Instantiate(eksplozija2, new Vector3(transform.position.x, 0, transform.position.z), Quaternion.identity);
+                Instantiate(eksplozija2, new Vector3(transform.position.x, 0, transform.position.z), Quaternion.identity);
                 script.skupne_tocke += tocke_za_moba1;
             }
             if (tip == 2)
             {
-                expl = (GameObject)Instantiate(eksplozija1, new Vector3(transform.position.x, 0, transform.position.z), Quaternion.identity);
+                Instantiate(eksplozija1, new Vector3(transform.position.x, 0, transform.position.z), Quaternion.identity);
                 script.skupne_tocke += tocke_za_moba2;
             }
             if (tip == 3)
             {
-                expl = (GameObject)Instantiate(eksplozija3, new Vector3(transform.position.x, 0, transform.position.z), Quaternion.identity);
+                Instantiate(eksplozija3, new Vector3(transform.position.x, 0, transform.position.z), Quaternion.identity);
                 script.skupne_tocke += tocke_za_moba3;
             }		
             Health = 1000;
@@ -61,25 +60,24 @@ public class MonsterGOScript : MonoBehaviour
         // points 4 and 5 and needs Count > 5.
         if (naj_pot.Count > Mathf.RoundToInt(stevecPomikanje * hitrost + hitrost + 1))
         {   
-            float v1 = naj_pot[Mathf.RoundToInt(stevecPomikanje * hitrost)].x;
-            float v2 = naj_pot[Mathf.RoundToInt(stevecPomikanje * hitrost)].y;
-            float v11 = naj_pot[Mathf.RoundToInt(stevecPomikanje * hitrost) + 1].x;
-            float v22 = naj_pot[Mathf.RoundToInt(stevecPomikanje * hitrost) + 1].y;
+            float trenutniX = naj_pot[Mathf.RoundToInt(stevecPomikanje * hitrost)].x;
+            float trenutniY = naj_pot[Mathf.RoundToInt(stevecPomikanje * hitrost)].y;
+            float naslednjiX = naj_pot[Mathf.RoundToInt(stevecPomikanje * hitrost) + 1].x;
+            float naslednjiY = naj_pot[Mathf.RoundToInt(stevecPomikanje * hitrost) + 1].y;
 
             // A change in x sets the facing to ±90°. A change in y overrides it with 180° or 0°.
-            if (v11 < v1)
+            if (naslednjiX < trenutniX)
                 transform.rotation = Quaternion.Euler(0, -90, 0);
-            else if (v11 > v1)
+            else if (naslednjiX > trenutniX)
                 transform.rotation = Quaternion.Euler(0, 90, 0);
-            if (v22 < v2)
+            if (naslednjiY < trenutniY)
                 transform.rotation = Quaternion.Euler(0, 180, 0);
-            else if (v22 > v2)
+            else if (naslednjiY > trenutniY)
                 transform.rotation = Quaternion.Euler(0, 0, 0);
 
             // Path points are divided by 40 and shifted to world space. For example, (380, 220)
             // maps to (0, 0, 0).
-            Vector3 pomik1 = new Vector3(v1 / 40 - 9.5f, 0, v2 / 40 - 5.5f);
-            transform.position = pomik1;
+            transform.position = new Vector3(trenutniX / 40 - 9.5f, 0, trenutniY / 40 - 5.5f);
         }
         else
         {
