@@ -24,27 +24,27 @@ public class TowerStoneGOScript : MonoBehaviour {
     {
         GameObject[] seznam; //seznam monstrov
         seznam = GameObject.FindGameObjectsWithTag("TagMonster");
-        GameObject trenutna_razdalja = null;
+        GameObject najblizji = null;
         float min_razdalja = domet;
         Vector3 pozicija = transform.position;
         pozicija.y = 0;
-        foreach (GameObject pot in seznam)
+        foreach (GameObject monster in seznam)
         {
-            Vector3 pozicijaCilja = pot.transform.position;
+            Vector3 pozicijaCilja = monster.transform.position;
             pozicijaCilja.y = 0;
             Vector3 direction = pozicijaCilja - pozicija;
             float trenutnaRazdalja = direction.sqrMagnitude;
             if (trenutnaRazdalja < min_razdalja)
             {
-                trenutna_razdalja = pot;
+                najblizji = monster;
                 min_razdalja = trenutnaRazdalja;
             }
         }
-        if (trenutna_razdalja != null)
+        if (najblizji != null)
         {
             tarca = true;
         }
-        return trenutna_razdalja;
+        return najblizji;
 
     }
 
