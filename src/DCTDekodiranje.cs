@@ -290,8 +290,7 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
 
     private void Branje() //učitaj kodirano datoteko
     {
-        byte[] bin = null;
-        bin = File.ReadAllBytes(potDoDatoteke);
+        byte[] bin = File.ReadAllBytes(potDoDatoteke);
         numVrstica = 0;
         numStolpec = 0;
         // Bytes 0–1 are read as a big-endian 16-bit value, and so are bytes 2–3. For example, 0x03
@@ -358,12 +357,12 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
         array = new byte[count + 5];
 
         /* Shranitev dimenzij prvih 4-ih bajtov */
-        array[0] = Convert.ToByte((((uint)(slika.width << 16))) >> 24);
-        array[1] = Convert.ToByte((((uint)(slika.width << 24))) >> 24);
-        array[2] = Convert.ToByte((((uint)(slika.height << 16))) >> 24);
-        array[3] = Convert.ToByte((((uint)(slika.height << 24))) >> 24);
+        array[0] = Convert.ToByte((uint)(slika.width << 16) >> 24);
+        array[1] = Convert.ToByte((uint)(slika.width << 24) >> 24);
+        array[2] = Convert.ToByte((uint)(slika.height << 16) >> 24);
+        array[3] = Convert.ToByte((uint)(slika.height << 24) >> 24);
 
-        array[4] = Convert.ToByte((uint)faktorStiskanja);
+        array[4] = Convert.ToByte(faktorStiskanja);
 
         int iterNoveSlike = 0;
         int iterTabele = 5;
@@ -436,7 +435,7 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
                             // Zeroes the coefficients nearest the high-frequency corner. With
                             // faktorStiskanja = 2, the coefficients at (7,7), (6,7) and (7,6)
                             // become 0. A value of 0 keeps all 64.
-                            if ((7 - u + (7 - v)) < faktorStiskanja)
+                            if ((N - u + (N - v)) < faktorStiskanja)
                                 matrikaRGB[iter][u + numX * 8, v + numY * 8] = 0;
                             else
                                 matrikaRGB[iter][u + numX * 8, v + numY * 8] = FDCT(u, v, numX, numY, matrikaFDCT[iter]);
@@ -634,7 +633,7 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
         // 4-bit length field.
         niz.Reverse();
 
-        bool[] dolzing = vrniDolzino(niz.Count);
+        bool[] dolzina = vrniDolzino(niz.Count);
 
 
         // The true flag marks a value token, and the sign bit comes next.
@@ -643,7 +642,7 @@ public class DCTDekodiranje : MonoBehaviour //preroba "slike" s pomočjo DCT alg
 
         for (int i = 0; i < 4; i++)
         {
-            kodirniNiz.Add(dolzing[i]);
+            kodirniNiz.Add(dolzina[i]);
         }
         for (int i = 0; i < niz.Count; i++)
         {

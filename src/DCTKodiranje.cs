@@ -72,11 +72,11 @@ public class DCTKodiranje : MonoBehaviour {
 	}
 	private void Test(){
 		try{
-			byte[] arrrr= new byte[50];
+			byte[] testniPodatki= new byte[50];
 			for(int i=0;i<50;i++){
-				arrrr[i]=(byte)(i+1);
+				testniPodatki[i]=(byte)(i+1);
 			}
-			System.IO.File.WriteAllBytes(Application.persistentDataPath+"/screen.bin", arrrr);
+			System.IO.File.WriteAllBytes(Application.persistentDataPath+"/screen.bin", testniPodatki);
 			buffer = System.IO.File.ReadAllBytes(Application.persistentDataPath+"/screen.bin");
 		}catch{}
 	}
@@ -259,9 +259,7 @@ public class DCTKodiranje : MonoBehaviour {
 
 	}
 	private void Branje(){//Uspešno berem
-		byte[] branje=null;
-		
-			branje=System.IO.File.ReadAllBytes(potDoDatoteke);
+		byte[] branje=System.IO.File.ReadAllBytes(potDoDatoteke);
 		numVrstica=0;
 		numStolpec=0;
 		for(int i=0;i<2;i++ ){
@@ -380,7 +378,7 @@ public class DCTKodiranje : MonoBehaviour {
 							// A coefficient is dropped when its distance from the bottom-right
 							// corner is below faktorStiskanja. With 5 this means i+j >= 10, which
 							// is 15 of the 64 coefficients in each block.
-							if(7-i+(7-j)<faktorStiskanja){
+							if(N-i+(N-j)<faktorStiskanja){
 								matrikaRGB[numMatrika][i + numVer * 8, j + numSte * 8] = 0;
 							}else{
 								matrikaRGB[numMatrika][i+numVer*8,j + numSte*8]=FDCT(i,j,numVer,numSte,matrikaFDCT[numMatrika]);

@@ -8,7 +8,6 @@ using System;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Formatters.Binary;
 //----------------------------------------------
-using System;/*for Math.*/
 public class Galerija : MonoBehaviour
 {
     public Texture2D naprejButton;
@@ -333,9 +332,7 @@ public class Galerija : MonoBehaviour
     /// </summary>
     void Branje()
     {
-        byte[] rawBytes = null;
-
-        rawBytes = File.ReadAllBytes(potDoDatoteke);
+        byte[] rawBytes = File.ReadAllBytes(potDoDatoteke);
 
         numVrstica = 0;
         numStolpec = 0;
@@ -409,11 +406,11 @@ public class Galerija : MonoBehaviour
         // Shifting left 16 and then right 24 extracts bits 8 to 15, and shifting left 24 extracts
         // the low byte. For example, a width of 1080 (0x0438) is stored as 0x04, 0x38. Widths of
         // 65536 or more lose their high bits.
-        array[0] = Convert.ToByte(((slika.width << 16) & 0xFFFFFFFFL) >> 24);
-        array[1] = Convert.ToByte(((slika.width << 24) & 0xFFFFFFFFL) >> 24);
-        array[2] = Convert.ToByte(((slika.height << 16) & 0xFFFFFFFFL) >> 24);
-        array[3] = Convert.ToByte(((slika.height << 24) & 0xFFFFFFFFL) >> 24);
-        array[4] = Convert.ToByte((uint)faktorStiskanja);
+        array[0] = Convert.ToByte((uint)(slika.width << 16) >> 24);
+        array[1] = Convert.ToByte((uint)(slika.width << 24) >> 24);
+        array[2] = Convert.ToByte((uint)(slika.height << 16) >> 24);
+        array[3] = Convert.ToByte((uint)(slika.height << 24) >> 24);
+        array[4] = Convert.ToByte(faktorStiskanja);
 
         int bit = 0;
         int counter = 5;
@@ -441,7 +438,7 @@ public class Galerija : MonoBehaviour
         {
             for (int j = 0; j < 8; j++)
             {
-                cos[i, j] = Math.Cos((double)(2 * i + 1) * (double)(j) * Math.PI / 16);
+                cos[i, j] = Math.Cos((2 * i + 1) * j * Math.PI / 16);
             }
         }
     }
@@ -493,7 +490,7 @@ public class Galerija : MonoBehaviour
                     {
                         for (int v = 0; v < 8; v++)
                         {
-                            if ((((7 - u)) + (7 - v)) < faktorStiskanja)
+                            if ((N - u) + (N - v) < faktorStiskanja)
                             {
                                 matrikaRGB[numMatrika][u + i * 8, v + j * 8] = 0;
                             }
@@ -1015,11 +1012,11 @@ public class Galerija : MonoBehaviour
         }
         // The forward and back images are only drawn. Taps are handled by the screen thirds in
         // Update.
-        Rect NapredButton = new Rect((float)Screen.width * 0.72f, (float)Screen.height * 0.9f, Screen.width * 0.18f, Screen.width * 0.08f);
+        Rect NapredButton = new Rect(Screen.width * 0.72f, Screen.height * 0.9f, Screen.width * 0.18f, Screen.width * 0.08f);
 
         GUI.DrawTexture(NapredButton, naprejButton);
 
-        Rect NazajButton = new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.9f, Screen.width * 0.18f, Screen.width * 0.08f);
+        Rect NazajButton = new Rect(Screen.width * 0.1f, Screen.height * 0.9f, Screen.width * 0.18f, Screen.width * 0.08f);
 
         GUI.DrawTexture(NazajButton, nazajButton);
     }
